@@ -562,6 +562,9 @@ public class GSSdk : MonoBehaviour {
 		case AdNetwork.LEADBOLTINTERSTITIAL:
 			adShown = ShowLeadBoltInterstitial ();
 			break;
+		case AdNetwork.LEADBOLTVIDEO:
+			adShown = ShowLeadBoltVideo ();
+			break;
 		case AdNetwork.HEYZAP:
 			adShown = ShowHeyzapIntersitial ();
 			break;	

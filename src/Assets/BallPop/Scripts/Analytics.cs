@@ -1,0 +1,4 @@
+public enum Analytics {
+	Google,
+	Flurry
+}

@@ -1,0 +1,7 @@
+public enum BannerSize {
+	Banner,
+	IABBanner,
+	Leaderboard,
+	MediumRectangle,
+	SmartBanner
+}
