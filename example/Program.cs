@@ -36,6 +36,7 @@ public static class Program {
 		}
 
 		scene.SetActive(true);
+		MonoBehaviour.RunCoroutines();
 
 		string line;
 		while ((line = Console.ReadLine()) != null) {

@@ -16,15 +16,15 @@ namespace SimpleJSON {
 			this.element = element;
 		}
 
-		// null for a missing key
+		// A missing key or index gives a node that reads empty and equals null, as in SimpleJSON.
 		public JSONNode this[string key] {
-			get { return element.TryGetProperty(key, out JsonElement child) ? new JSONNode(child) : null; }
+			get { return new JSONNode(element.ValueKind == JsonValueKind.Object && element.TryGetProperty(key, out JsonElement child) ? child : default); }
 		}
 		public JSONNode this[int index] {
-			get { return new JSONNode(element[index]); }
+			get { return new JSONNode(index >= 0 && index < Count ? element[index] : default); }
 		}
 		public string Value {
-			get { return element.ValueKind == JsonValueKind.String ? element.GetString() : element.GetRawText(); }
+			get { return element.ValueKind == JsonValueKind.String ? element.GetString() : ToString(); }
 		}
 		public int AsInt {
 			get {
@@ -33,10 +33,25 @@ namespace SimpleJSON {
 			}
 		}
 		public int Count {
-			get { return element.GetArrayLength(); }
+			get { return element.ValueKind == JsonValueKind.Array ? element.GetArrayLength() : 0; }
+		}
+		public static bool operator ==(JSONNode a, JSONNode b) {
+			return ReferenceEquals(a, b) || Missing(a) && Missing(b);
+		}
+		public static bool operator !=(JSONNode a, JSONNode b) {
+			return !(a == b);
+		}
+		private static bool Missing(JSONNode node) {
+			return ReferenceEquals(node, null) || node.element.ValueKind == JsonValueKind.Undefined || node.element.ValueKind == JsonValueKind.Null;
+		}
+		public override bool Equals(object o) {
+			return base.Equals(o);
+		}
+		public override int GetHashCode() {
+			return base.GetHashCode();
 		}
 		public override string ToString() {
-			return element.GetRawText();
+			return element.ValueKind == JsonValueKind.Undefined ? "" : element.GetRawText();
 		}
 	}
 }

@@ -47,11 +47,27 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Component {
-		// Runs the routine to its end at once: a WaitForSeconds is waited out, a WWW is already done.
+		private static readonly Queue<(MonoBehaviour, IEnumerator)> waiting = new Queue<(MonoBehaviour, IEnumerator)>();
+
+		// Runs the routine up to its first yield, as Unity does; the rest waits for the next frames, RunCoroutines.
 		public void StartCoroutine(IEnumerator routine) {
-			while (routine.MoveNext()) {
-				if (routine.Current is WaitForSeconds wait) {
-					Thread.Sleep((int)(wait.seconds * 1000));
+			if (routine.MoveNext()) {
+				waiting.Enqueue((this, routine));
+			}
+		}
+
+		// The frames that the engine would run: each waiting routine of a live behaviour runs to its end,
+		// a WaitForSeconds waited out, a WWW already done.
+		public static void RunCoroutines() {
+			while (waiting.Count > 0) {
+				(MonoBehaviour behaviour, IEnumerator routine) = waiting.Dequeue();
+				while (behaviour) {
+					if (routine.Current is WaitForSeconds wait) {
+						Thread.Sleep((int)(wait.seconds * 1000));
+					}
+					if (!routine.MoveNext()) {
+						break;
+					}
 				}
 			}
 		}

@@ -35,8 +35,9 @@ public abstract class ConsoleTests : IDisposable {
 		return Output.Split(Environment.NewLine).Where(line => line.Contains(" shown")).ToArray();
 	}
 
-	// A GSSdk filled in as a BallPop scene would, then woken; serverUrl left empty leaves the Inspector's sequences.
-	protected GSSdk StartSdk(Action<GSSdk> fill) {
+	// A GSSdk filled in as a BallPop scene would, then woken, and its coroutines run unless asked to wait;
+	// serverUrl left empty leaves the Inspector's sequences.
+	protected GSSdk StartSdk(Action<GSSdk> fill, bool runCoroutines = true) {
 		if (scene) {
 			UnityEngine.Object.Destroy(scene);
 		}
@@ -56,6 +57,9 @@ public abstract class ConsoleTests : IDisposable {
 		};
 		fill(sdk);
 		scene.SetActive(true);
+		if (runCoroutines) {
+			MonoBehaviour.RunCoroutines();
+		}
 		return sdk;
 	}
 }
@@ -114,6 +118,7 @@ public class GSSdkTests : ConsoleTests {
 			"Chartboost: more apps at Default shown", "Heyzap: interstitial shown", "AdColony: video shown in zone ac-zone", "Unity Ads: video shown"
 		}, Shown());
 		Assert.False(sdk.showAdNetwork(AdNetwork.LEADBOLTINTERSTITIAL)); // used up, not cached again
+		Assert.False(sdk.showAdNetwork(AdNetwork.LEADBOLTVIDEO));
 	}
 
 	[Fact]
@@ -170,15 +175,36 @@ public class GSSdkTests : ConsoleTests {
 	}
 
 	[Fact]
-	public void ServerHidingAdsAppliesSequencesAndStartsNoNetwork() {
+	public void ServerSequencesShorterOrWithoutAdsReplaceTheInspectorsFromTheirStart() {
+		GSSdk sdk = StartSdk(s => {
+			s.serverUrl = serverUrl;
+			s.bundleIdentifier = "com.example.ballpop.lite";
+			s.gpAdmobInterstitialID = "ai-id";
+		}, false);
+		sdk.ShowSequence(0);
+		sdk.ShowSequence(0); // before the answer: the Inspector's first network
+		MonoBehaviour.RunCoroutines();
+		Assert.Empty(sdk.adSequences[1].adSequence);
+		sdk.ShowSequence(0);
+		sdk.ShowSequence(1);
+		Assert.Equal(new[] { "AdMob: interstitial shown", "Heyzap: interstitial shown" }, Shown());
+	}
+
+	[Fact]
+	public void ServerHidingAdsAppliesSequencesStartsNoNetworkAndDropsTheBanner() {
 		GSSdk sdk = StartSdk(s => {
 			s.serverUrl = serverUrl;
 			s.bundleIdentifier = "com.example.ballpop.noads";
+			s.admobBanner = true;
+			s.gpAdmobBannerID = "ab-id";
 		});
 		Assert.Equal(new[] { AdNetwork.LEADBOLTINTERSTITIAL, AdNetwork.ADMOBINTERSTITIAL }, sdk.adSequences[0].adSequence);
 		Assert.False(sdk.adSequences[0].skipFirst);
 		Assert.DoesNotContain("ENUM:", Output);
 		Assert.DoesNotContain("started with", Output);
+		Assert.Contains("AdMob: banner hidden", Output); // requested before the answer, hidden by it
+		sdk.ShowBanner();
+		Assert.DoesNotContain("AdMob: banner shown", Output);
 	}
 
 	[Fact]

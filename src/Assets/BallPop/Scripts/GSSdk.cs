@@ -195,6 +195,8 @@ public class GSSdk : MonoBehaviour {
 
 		if (_isHideAds == 1) {
 			isHideAds = true;
+			HideBanner ();
+			adMob.bannerView = null;
 		} else {
 			isHideAds = false;
 		}
@@ -234,6 +236,7 @@ public class GSSdk : MonoBehaviour {
 			Debug.Log ("GSSDK-PARSE-AD-DETAIL -  Array count : " + adsDetail.Count );
 
 			currSequence.adSequence = new AdNetwork[adsDetail.Count];
+			currSequence.Count = 0;
 
 			for (int j = 0; j < adsDetail.Count; j++) {
 			
@@ -520,7 +523,7 @@ public class GSSdk : MonoBehaviour {
 	//--------------------------------------------------------------------------
 	public void ShowSequence (int sequenceId){
 
-		if (adSequences.Length - 1 >= sequenceId) {
+		if (adSequences.Length - 1 >= sequenceId && adSequences [sequenceId].adSequence.Length > 0) {
 			
 			AdSequence currSequence = adSequences [sequenceId];
 			AdNetwork currNetwork = currSequence.adSequence [currSequence.Count];
@@ -775,9 +778,9 @@ public class GSSdk : MonoBehaviour {
 		initializeLeadbolt ();
 
 		if (leadbolt != null) {
-			leadbolt.showVideoAd();
+			return leadbolt.showVideoAd();
 		}
-		return true;
+		return false;
 	}
 	//--------------------------------------------------------------------------
 
