@@ -157,7 +157,6 @@ public class GSSdk : MonoBehaviour {
 		// error 
 		if (w.error != null) {
 			Debug.Log ("GSSDK-SVR-Response: Null");
-			int errorCode = -1;
 
 			for (int i = 0; i < adSequences.Length; i++) {
 				AdSequence seq = adSequences [i];
